@@ -35,4 +35,8 @@ public class helli_run : MonoBehaviour {
 	void Update () {
 	
 	}
+
+	void RestTimeScale () {
+		Time.timeScale = 1;
+	}
 }

@@ -51,7 +51,7 @@ float money1;
 
         }
 
-        else if (PlayerPrefs.GetInt("truckNo") == 2 && PlayerPrefs.GetInt("TruckBuyStatus") != 2)
+        else if (PlayerPrefs.GetInt("truckNo") == 2 && PlayerPrefs.GetInt("TruckBuyStatus2") != 2)
         {
 
             if (PlayerPrefs.GetInt("PocketMoney") >= priceorange)
