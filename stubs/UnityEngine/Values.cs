@@ -26,14 +26,11 @@ namespace UnityEngine
 			float length = (float)Math.Sqrt(d.x * d.x + d.y * d.y + d.z * d.z);
 			return length <= maxDistanceDelta || length == 0 ? target : current + d * (maxDistanceDelta / length);
 		}
-
-		public override string ToString() => "(" + x + ", " + y + ", " + z + ")";
 	}
 
 	public struct Quaternion
 	{
 		public Vector3 eulerAngles;
-		public static Quaternion identity => new Quaternion();
 		public static Quaternion Euler(float x, float y, float z) => new Quaternion { eulerAngles = new Vector3(x, y, z) };
 	}
 
