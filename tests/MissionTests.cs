@@ -293,6 +293,9 @@ public class MissionTests : GameTest
 		Scene.Run(2.1f);
 		Assert.False(driver.activeSelf);
 		Assert.Equal(500, CameraAt.x);
+		GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeTarget");
+		Scene.Run(0.1f);
+		Assert.Equal(100, CameraAt.x);
 	}
 
 	// A truck on level n with both trailer-parking scripts, its trailer, and the spots to park in.

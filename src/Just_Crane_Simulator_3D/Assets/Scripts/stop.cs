@@ -14,6 +14,7 @@ public class stop : MonoBehaviour {
         if (!civilians.activeSelf)
         {
             StartCoroutine ("Delay");
+            enabled = false;
                
         }
 	}
