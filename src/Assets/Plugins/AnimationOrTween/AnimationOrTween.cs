@@ -1,18 +1,11 @@
-using UnityEngine;
 namespace AnimationOrTween {
 	public enum Direction
 	{
 		Reverse = -1,
 		Toggle = 0,
 		Forward = 1,
-		
 	}
-}
 
-
-
-namespace AnimationOrTween
-{
 	// What to do if the tweener is disabled
 	public enum EnableCondition
 	{
@@ -28,14 +21,10 @@ namespace AnimationOrTween
 		DoNotDisable = 0,
 		DisableAfterForward = 1,
 	}
-}
 
-namespace AnimationOrTween { 
-	
 	/// <summary>
 	/// Playback trigger. Can be used for sounds, tweening, animation, particle effects, etc.
 	/// </summary>
-	
 	public enum Trigger
 	{
 		OnClick,
@@ -53,5 +42,4 @@ namespace AnimationOrTween {
 		OnSelectTrue,
 		OnSelectFalse
 	}
-
-} // end of namespace
+}
