@@ -14,20 +14,20 @@ public class Button : MonoBehaviour {
 	public GameObject healthB2;
 	public GameObject fuel_btn2;
 	float speed = 0.01425929f;
-	bool c;
+	bool filling;
 	public GameObject controls;
 	public GameObject[] controls1;
 	public GameObject oil_particles;
 	public float speed1 = 0.98f;
 	bool check1;
-	bool p;
-	bool q;
+	bool draining;
+	bool drainingFirst;
 	public float speed3 =0.55f;
-	bool s;
-	int i;
+	bool drainingSecond;
+	int stagesDrained;
 	bool stop;
-	bool stopm1;
-	int v;
+	bool stop2;
+	int stagesDrained2;
 	public GameObject truck_park;
 	public Transform truck_pos;
 
@@ -40,8 +40,8 @@ public class Button : MonoBehaviour {
 	public GameObject pos2;
 	public GameObject truck_park3;
 	bool end;
-	bool b;
-	bool d;
+	bool drainingFirst2;
+	bool drainingSecond2;
 	bool one;
 	public GameObject earning;
 	public GameObject sale1;
@@ -58,7 +58,7 @@ public class Button : MonoBehaviour {
 
 
 
-			if(c){
+			if(filling){
 				
 				speed = speed + 0.001f;
 				
@@ -71,7 +71,7 @@ public class Button : MonoBehaviour {
 					helathMain.SetActive(false);
 					oil_particles.SetActive(false);
 					fuel_btn.SetActive(false);
-					c = false;
+					filling = false;
 					StartCoroutine("continue1");
 					
 				}
@@ -79,7 +79,7 @@ public class Button : MonoBehaviour {
 		}
 
 		if (Application.loadedLevel == 4) {
-			if(p){
+			if(draining){
 				
 				speed1 = speed1 - 0.001f;
 				
@@ -90,7 +90,7 @@ public class Button : MonoBehaviour {
 				{
 					helathMain.SetActive(false);
 					fuel_btn.SetActive(false);
-					p = false;
+					draining = false;
 					StartCoroutine("continue1");
 				}
 			}
@@ -98,7 +98,7 @@ public class Button : MonoBehaviour {
 
 
 		if (Application.loadedLevel == 5) {
-			if(q){
+			if(drainingFirst){
 
 				if(!stop){
 
@@ -109,17 +109,17 @@ public class Button : MonoBehaviour {
 				
 				if(health.GetComponent<RectTransform>().transform.localScale.x <= 0.55f )
 				{
-					q = false;
+					drainingFirst = false;
 					fuel_btn.SetActive(false);
 					stop = true;
-					i++;
+					stagesDrained++;
 					StartCoroutine("Wait");
 				}
 			}
 		}
 
 
-		if(s){
+		if(drainingSecond){
 			
 			speed1 = speed1 - 0.001f;
 			
@@ -130,14 +130,14 @@ public class Button : MonoBehaviour {
 			{
 				helathMain.SetActive(false);
 				fuel_btn.SetActive(false);
-				s = false;
+				drainingSecond = false;
 				StartCoroutine("continue1");
 			}
 		}
 
 
 		if (Application.loadedLevel == 6) {
-			if(p){
+			if(draining){
 				
 				speed1 = speed1 - 0.001f;
 				
@@ -148,7 +148,7 @@ public class Button : MonoBehaviour {
 				{
 					healthMain2.SetActive(false);
 					fuel_btn2.SetActive(false);
-					p = false;
+					draining = false;
 					StartCoroutine("levelcomp");
 				}
 			}
@@ -157,9 +157,9 @@ public class Button : MonoBehaviour {
 
 
 		if (Application.loadedLevel == 7) {
-			if(b){
+			if(drainingFirst2){
 				
-				if(!stopm1){
+				if(!stop2){
 					
 					speed1 = speed1 - 0.0009f;
 				}
@@ -169,16 +169,16 @@ public class Button : MonoBehaviour {
 				if(healthB2.GetComponent<RectTransform>().transform.localScale.x <= 0.55f )
 				{
 					fuel_btn2.SetActive(false);
-					v++;
+					stagesDrained2++;
 					StartCoroutine("Wait1");
-					stopm1 = true;
-					b = false;
+					stop2 = true;
+					drainingFirst2 = false;
 				}
 			}
 		}
 
 
-		if(d){
+		if(drainingSecond2){
 			
 			speed1 = speed1 - 0.001f;
 			
@@ -189,7 +189,7 @@ public class Button : MonoBehaviour {
 			{
 				healthMain2.SetActive(false);
 				fuel_btn2.SetActive(false);
-				d = false;
+				drainingSecond2 = false;
 				StartCoroutine("continue3");
 			}
 		}
@@ -203,38 +203,38 @@ public class Button : MonoBehaviour {
 		Time.timeScale = 0;
 	}
 	public void OnPress(){
-		c = true;
+		filling = true;
 		GameObject.FindWithTag ("MainCamera").SendMessageUpwards ("ChangeTarget0");
 		oil_particles.SetActive (true);
 	}
 	public void OnPress2(){
-		p = true;
+		draining = true;
 		GameObject.FindWithTag ("MainCamera").SendMessageUpwards ("ChangeTarget0");
 	}
 	public void OnPress3(){
-		if (i == 0) {
-						q = true;
+		if (stagesDrained == 0) {
+						drainingFirst = true;
 				}
-		if (i == 1) {
-			s = true;
+		if (stagesDrained == 1) {
+			drainingSecond = true;
 			
 		}
 		GameObject.FindWithTag ("MainCamera").SendMessageUpwards ("ChangeTarget0");
 
 	}
 	public void OnPress4(){
-		p = true;
+		draining = true;
 		GameObject.FindWithTag ("MainCamera").SendMessageUpwards ("ChangeTarget0");
 	}
 	
 
 
 	public void OnPress5(){
-		if (v == 0) {
-			b = true;
+		if (stagesDrained2 == 0) {
+			drainingFirst2 = true;
 		}
-		if (v == 1) {
-			d = true;
+		if (stagesDrained2 == 1) {
+			drainingSecond2 = true;
 			
 		}
 		GameObject.FindWithTag ("MainCamera").SendMessageUpwards ("ChangeTarget0");
