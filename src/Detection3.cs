@@ -27,7 +27,7 @@ public class Detection3 : MonoBehaviour {
 	public bool c,d;
 	public bool one,two,check,stop,resume;
 	bool again;
-	int id,i;
+	int id,refuels;
 
 	void Start ()
 	{
@@ -123,28 +123,28 @@ public class Detection3 : MonoBehaviour {
 				check=false;
 				again = false;
 				health_bar.transform.localScale = new Vector3 (1.68f, health_bar.transform.localScale.y, health_bar.transform.localScale.z);
-				i++;
-				Debug.Log("value of i ="+i);
+				refuels++;
+				Debug.Log("refuels ="+refuels);
 
 				if(Application.loadedLevel == 7)
 				{
-					if(i==1){GameObject.FindWithTag("fuel2").SetActive(false);}
-					if(i==2){GameObject.FindWithTag("fuel3").SetActive(false);}
-					if(i==3){GameObject.FindWithTag("fuel4").SetActive(false);}
-					if(i==4){GameObject.FindWithTag("fuel5").SetActive(false);destination.SetActive(true);message2.SetActive(true);arrow.SetActive(true);StartCoroutine("message");}
+					if(refuels==1){GameObject.FindWithTag("fuel2").SetActive(false);}
+					if(refuels==2){GameObject.FindWithTag("fuel3").SetActive(false);}
+					if(refuels==3){GameObject.FindWithTag("fuel4").SetActive(false);}
+					if(refuels==4){GameObject.FindWithTag("fuel5").SetActive(false);destination.SetActive(true);message2.SetActive(true);arrow.SetActive(true);StartCoroutine("message");}
 				}
 
 				if(Application.loadedLevel == 5 || Application.loadedLevel ==6)
 				{
-					if(i==1){GameObject.FindWithTag("fuel2").SetActive(false);}
-					if(i==2){GameObject.FindWithTag("fuel3").SetActive(false);}
-					if(i==3){destination.SetActive(true);GameObject.FindWithTag("fuel4").SetActive(false);message2.SetActive(true);arrow.SetActive(true);StartCoroutine("message");}
+					if(refuels==1){GameObject.FindWithTag("fuel2").SetActive(false);}
+					if(refuels==2){GameObject.FindWithTag("fuel3").SetActive(false);}
+					if(refuels==3){destination.SetActive(true);GameObject.FindWithTag("fuel4").SetActive(false);message2.SetActive(true);arrow.SetActive(true);StartCoroutine("message");}
 				}
 
 				if(Application.loadedLevel == 4)
 				{
-					if(i==1){GameObject.FindWithTag("fuel2").SetActive(false);}
-					if(i==2){destination.SetActive(true);GameObject.FindWithTag("fuel3").SetActive(false);message2.SetActive(true);arrow.SetActive(true);StartCoroutine("message");}
+					if(refuels==1){GameObject.FindWithTag("fuel2").SetActive(false);}
+					if(refuels==2){destination.SetActive(true);GameObject.FindWithTag("fuel3").SetActive(false);message2.SetActive(true);arrow.SetActive(true);StartCoroutine("message");}
 				}
 
 				if(Application.loadedLevel == 3)

@@ -9,7 +9,7 @@ public class CAMERA_ANGLES : MonoBehaviour {
 	public GameObject internal_view3;
 	public GameObject inner_view;
 	public GameObject[] cars;
-	int i;
+	int nextView;
 	bool check;
 	public GameObject doctor2;
 	// Use this for initialization
@@ -32,18 +32,18 @@ public class CAMERA_ANGLES : MonoBehaviour {
 		if (view1) {
 			GameObject.FindWithTag("MainCamera").SendMessageUpwards("view1");
 			view1 = false;
-			i++;
+			nextView++;
 		}
 		if (view2) {
 			GameObject.FindWithTag("MainCamera").SendMessageUpwards("view2");
 			view2 = false;
-			i++;
+			nextView++;
 		}
 		
 		if (view3) {
 			GameObject.FindWithTag("MainCamera").SendMessageUpwards("view3");
 			view3 = false;
-			i++;
+			nextView++;
 		}
 		
 		if (view4) {
@@ -57,7 +57,7 @@ public class CAMERA_ANGLES : MonoBehaviour {
 				GameObject.FindWithTag("MainCamera").SendMessageUpwards("ChangeTarget1");
 			}
 			view4 = false;
-			i++;
+			nextView++;
 		}
 		
 		if (view5) {
@@ -90,7 +90,7 @@ public class CAMERA_ANGLES : MonoBehaviour {
 				}
 			}
 			view5 = false;
-			i++;
+			nextView++;
 		}
 		
 		
@@ -126,9 +126,9 @@ public class CAMERA_ANGLES : MonoBehaviour {
 			}
 			view6 = false;
 
-			if(i==5)
+			if(nextView==5)
 			{
-				i=0;
+				nextView=0;
 			}
 		}
 
@@ -138,33 +138,33 @@ public class CAMERA_ANGLES : MonoBehaviour {
 	
 	public void CAMERA()
 	{
-		Debug.Log (i);
+		Debug.Log (nextView);
 		
-		if (i == 0) {
+		if (nextView == 0) {
 			
 			view1 = true;
 		} 
-		if (i == 1) {
+		if (nextView == 1) {
 			
 			view2 = true;
 		} 
 		
-		if (i == 2) {
+		if (nextView == 2) {
 			
 			view3 = true;
 		} 
 
-		if (i == 3) {
+		if (nextView == 3) {
 			
 			view4 = true;
 		} 
 
-		if (i == 4) {
+		if (nextView == 4) {
 			
 			view5 = true;
 		} 
 
-		if (i == 5) {
+		if (nextView == 5) {
 			
 			view6 = true;
 		} 

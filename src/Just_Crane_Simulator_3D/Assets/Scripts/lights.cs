@@ -4,7 +4,7 @@ public class lights : MonoBehaviour
 {
     public int i;
     public GameObject light;
-    bool p, q;
+    bool switchOn, switchOff;
 
     void Start()
     {
@@ -13,20 +13,20 @@ public class lights : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (p == true)
+        if (switchOn == true)
         {
             light.SetActive(true);
             i++;
-            p = false;
+            switchOn = false;
         }
-        if (q == true)
+        if (switchOff == true)
         {
             light.SetActive(false);
             if (i == 1)
             {
                 i = 0;
             }
-            q = false;
+            switchOff = false;
         }
     }
 
@@ -34,11 +34,11 @@ public class lights : MonoBehaviour
     {
         if (i == 0)
         {
-            p = true;
+            switchOn = true;
         }
         if (i == 1)
         {
-            q = true;
+            switchOff = true;
         }
 
     }

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class truck_dec3 : MonoBehaviour {
 
-    bool cc;
+    bool parked;
     public GameObject back_truck;
     public GameObject front_truck_parked, back_truck_parked;
     public GameObject[] controls;
@@ -21,7 +21,7 @@ public class truck_dec3 : MonoBehaviour {
 	}
     public void OnTriggerEnter(Collider col)
     {
-        if (col.collider.name == "truckparking3" && !cc)
+        if (col.collider.name == "truckparking3" && !parked)
         {
             Debug.Log("truck parking3");
 
@@ -49,7 +49,7 @@ public class truck_dec3 : MonoBehaviour {
                 controls[i].SetActive(false);
             }
             StartCoroutine("dalay");
-            cc = true;
+            parked = true;
 
         }
 
