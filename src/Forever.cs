@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class Forever : MonoBehaviour {
 
-	public static Forever newf ;
+	public static Forever instance ;
 	void Awake()
 	{
-		if (newf)
+		if (instance)
 		{
 			Destroy(gameObject);
 		}
 		else
 
 		{
-			newf = this;
+			instance = this;
 			DontDestroyOnLoad(transform.gameObject);
 		}
 

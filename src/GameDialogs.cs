@@ -98,11 +98,11 @@ public class GameDialogs : MonoBehaviour {
 		ShowAdd ();
 		GetComponent<TimeController> ().timerecorded11 ();
 	}
-	public void Dia_Paused(bool a)
+	public void Dia_Paused(bool show)
 	{
-		paused.SetActive(a);
-		allBG.SetActive(a);
-		DisableVehControls (!a);
+		paused.SetActive(show);
+		allBG.SetActive(show);
+		DisableVehControls (!show);
 	}
 	public void Dia_GameOver()
 	{
@@ -131,18 +131,18 @@ public class GameDialogs : MonoBehaviour {
 		ShowAdd ();
 		GetComponent<TimeController> ().timerecorded11 ();
 	}
-	public void DisableVehControls(bool a)
+	public void DisableVehControls(bool active)
 	{
 
-		gearpad.SetActive(a);
-		breakpad.SetActive(a);
-		racepad.SetActive(a);
-		CAMERA.SetActive (a);
-		timebg.SetActive (a);
-		lifel.SetActive (a);
-		user_btn.SetActive (a);
-		map.SetActive (a);
-		joy_stick.SetActive (a);
+		gearpad.SetActive(active);
+		breakpad.SetActive(active);
+		racepad.SetActive(active);
+		CAMERA.SetActive (active);
+		timebg.SetActive (active);
+		lifel.SetActive (active);
+		user_btn.SetActive (active);
+		map.SetActive (active);
+		joy_stick.SetActive (active);
 	}
 	public void Btn_Main()
 	{

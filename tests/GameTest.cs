@@ -10,7 +10,7 @@ public abstract class GameTest
 	protected GameTest()
 	{
 		Host.Reset();
-		Forever.newf = null;
+		Forever.instance = null;
 		mainmenu.isBackToMainMenu = false;
 	}
 
