@@ -237,10 +237,6 @@ public class Detection3 : MonoBehaviour {
 			col.collider.enabled = false;
 			resume = true;
 		}
-		if (col.collider.name == "resume_collider") {
-						col.collider.enabled = false;
-						resume = true;
-				}
 		if (col.collider.name == "loops3") {
 			col.collider.enabled = false;
 			again = true;

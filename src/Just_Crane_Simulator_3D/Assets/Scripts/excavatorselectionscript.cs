@@ -30,7 +30,6 @@ public class excavatorselectionscript : MonoBehaviour {
 		PlayerPrefs.SetInt ("choice", exnumber-1);
 		if (exnumber == 1) {
 			buy.SetActive (false);
-			buy.SetActive (false);
 			yellow.SetActive (true);
 			yelowbusbar.SetActive (true);
 			whitebusbar.SetActive (false);
