@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 4-10: the level dialogs and clock, the fuel stops, the camera views, the chosen vehicle,
+// The level dialogs and clock, the fuel stops, the camera views, the chosen vehicle,
 // driving, and the hand-over between vehicles.
 public class LevelTests : GameTest
 {

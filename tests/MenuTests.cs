@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 1-3: the main menu, the truck selection and the excavator selection.
+// The main menu, the truck selection and the excavator selection.
 public class MenuTests : GameTest
 {
 	static mainmenu Menu()

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11-16: the flying-car mission, multi-vehicle parking, digging, the man pick-up, trailer
+// The flying-car mission, multi-vehicle parking, digging, the man pick-up, trailer
 // parking and the police chase.
 public class MissionTests : GameTest
 {

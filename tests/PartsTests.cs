@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Jobs 17-20: the lights, the spinning parts, the level banner and the persistent object.
+// The lights, the spinning parts, the level banner and the persistent object.
 public class PartsTests : GameTest
 {
 	[Fact]
